@@ -15,9 +15,9 @@ namespace Cyberpunk2020Chargen
         {
             RegistryKey ndpKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP");
             string[] names = ndpKey.GetSubKeyNames();
-            // Subkey names look like "v4.0.30319"; dropping the first character leaves the number
-            // part. This relies on the last name in the list being the newest version.
-            double ndpver = Convert.ToDouble(names[names.Length - 1].Remove(0, 1), CultureInfo.InvariantCulture);
+            // Subkey names look like "v4.0.30319"; the three characters after the "v" give the
+            // version. This relies on the last name in the list being the newest version.
+            double ndpver = Convert.ToDouble(names[names.Length - 1].Substring(1, 3), CultureInfo.InvariantCulture);
             int patch = Convert.ToInt32(ndpKey.OpenSubKey(names[names.Length - 1]).GetValue("SP", 0));
             if (ndpver < 4)
             {
