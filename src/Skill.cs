@@ -53,7 +53,7 @@ namespace Cyberpunk2020Chargen
     {
         public string name;
         // role can have only ONE special ability skill, but it's a skill of it's own anyway so this works
-        public new Skill specialAbility = null;
+        public Skill specialAbility = null;
     }
 
     /// <summary>
